@@ -1,0 +1,7 @@
+namespace SeldeVel
+{
+	/// <summary>
+	/// Handler taking one string and returning nothing.
+	/// </summary>
+	public delegate void DelegateShowJobRate(string s);
+}
