@@ -16,9 +16,9 @@ namespace SeldeVel
         private void InitializeComponent()
         {
             this.btnNumber = new System.Windows.Forms.ComboBox();
-            this.btnPrev = new SeldeVel.btnPrev("SeldeVel.Images.btn_Prev_off.jpg");
-            this.btnNext = new SeldeVel.btnNext("SeldeVel.Images.btn_Next_off.jpg");
-            this.btnHome = new SeldeVel.btnHome();
+            this.btnPrev = new btnPrev("SeldeVel.Images.btn_Prev_off.jpg");
+            this.btnNext = new btnNext("SeldeVel.Images.btn_Next_off.jpg");
+            this.btnHome = new btnHome();
             this.SuspendLayout();
             // 
             // btnNumber
@@ -64,9 +64,9 @@ namespace SeldeVel
             this.ResumeLayout(false);
         }
 
-        internal SeldeVel.btnHome btnHome;
+        internal btnHome btnHome;
         internal System.Windows.Forms.ComboBox btnNumber;
-        internal SeldeVel.btnPrev btnPrev;
-        internal SeldeVel.btnNext btnNext;
+        internal btnPrev btnPrev;
+        internal btnNext btnNext;
     }
 }

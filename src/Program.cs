@@ -12,6 +12,10 @@ namespace SeldeVel
         private static bool isFind = false;
         public static int count = 0;
 
+        public enum enumPanel { Main = 1, Intro, Article, About, Setting, Auth }
+        public enum enumCategory { Today = 1, Ent, Sports, Life, Issues, Photo, Setting, SeldeVel }
+        public enum enumPage { First = 1, Second = 2 }
+
 		/// <summary>
 		/// 해당 응용 프로그램의 주 진입점입니다.
 		/// </summary>

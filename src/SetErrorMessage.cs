@@ -5,7 +5,7 @@ namespace SeldeVel
     class SetErrorMessage
     {
         static articleService.SeldeVelArticleService svc = 
-            new SeldeVel.articleService.SeldeVelArticleService();
+            new articleService.SeldeVelArticleService();
 
         internal static void SetError(
             string nsid

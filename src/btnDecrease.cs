@@ -1,0 +1,15 @@
+namespace SeldeVel
+{
+    /// <summary>
+    /// 다운로드 설정의 보관일수/기사수 줄임 버튼
+    /// </summary>
+    public class btnDecrease : btnDownload
+    {
+        public const string strPrev_off = "SeldeVel.Images.setting02_btn02_prev_off.jpg";
+
+        public btnDecrease()
+        {
+            btnName = strPrev_off;
+        }
+    }
+}
