@@ -95,11 +95,11 @@ namespace SeldeVel
 
         }
         /// <summary>
-        /// Clears to transparent rather than painting the default control background.
+        /// Clears to white rather than painting the default control background.
         /// </summary>
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            e.Graphics.Clear(Color.Transparent);
+            e.Graphics.Clear(Color.White);
         }
         /// <summary>
         /// The result is cached in CodeLib by NSID, so the service is called only when the cache is

@@ -120,6 +120,7 @@ namespace SeldeVel
             this.Name = "Loading";
             this.Text = "Hot:EAST";
             this.WindowState = FormWindowState.Maximized;
+            this.Enabled = false; // 입력을 받지 않는 대기 화면
 
             panel1.ResumeLayout(false);
             this.ResumeLayout(false);

@@ -2102,9 +2102,8 @@ namespace SeldeVel
             oProgressThread = new Thread(new ThreadStart(WorkerThreadFunction));//new
             oProgressThread.Start();//new
 
-            Thread back = new Thread(new ThreadStart(GetArticleListBackground));
-            back.Name = "ArticleList:background";
-            back.Start();
+            // 비우기를 먼저 마친 뒤 데이타 스레드를 시작
+            GetArticleListBackground();
 
             Thread main = new Thread(new ThreadStart(GetArticleListData));
             main.Name = "ArticleList:data";
@@ -2205,9 +2204,8 @@ namespace SeldeVel
             menuTop1.CurrentCategory = CodeLib.CURRENT_CATEGORY;
             menuTop1.btnHome.btnName = CodeLib.strImagesRoot + ".btn_List.jpg";
 
-            Thread back = new Thread(new ThreadStart(GetArticleViewBackground));
-            back.Name = "ArticleView:background";
-            back.Start();
+            // 비우기를 먼저 마친 뒤 데이타 스레드를 시작
+            GetArticleViewBackground();
 
             Thread main = new Thread(new ThreadStart(GetArticleViewData));
             main.Name = "ArticleView:data";

@@ -13,9 +13,12 @@ namespace SeldeVel.articleService
     {
         public const string Namespace = "http://seldevel.example/articleService/";
 
+        // 설정은 처음 한 번 읽는다 (SoapHttpClientProtocol 이 설정을 다시 불러오기 전에)
+        static readonly string ServiceUrl = ConfigurationManager.AppSettings["SeldeVel.articleService.SeldeVelArticleService"];
+
         public SeldeVelArticleService()
         {
-            this.Url = ConfigurationManager.AppSettings["SeldeVel.articleService.SeldeVelArticleService"];
+            this.Url = ServiceUrl;
         }
 
         [SoapDocumentMethod(Namespace + "ArticleListPaging")]

@@ -85,7 +85,7 @@ namespace ArticleService
 
             XmlDocument envelope = new XmlDocument();
             envelope.Load(request.InputStream);
-            XmlElement call = (XmlElement)envelope.GetElementsByTagName("Body", "http://schemas.xmlsoap.org/soap/envelope/")[0].FirstChild;
+            XmlElement call = envelope.GetElementsByTagName("Body", "http://schemas.xmlsoap.org/soap/envelope/")[0].ChildNodes.OfType<XmlElement>().First();
             Func<string, string> arg = name => call[name, Ns] == null ? "" : call[name, Ns].InnerText;
             Func<string, int> number = name => Convert.ToInt32(arg(name));
             object result = Answer(call.LocalName, arg, number, root);
