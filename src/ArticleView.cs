@@ -228,7 +228,7 @@ namespace SeldeVel
                                     req = WebRequest.Create(imgurl);
                                     fs = req.GetResponse().GetResponseStream();
 
-                                    pb.Image = new Bitmap(fs);
+                                    pb.Image = new Bitmap(new Bitmap(fs));
                                     int w = pb.Image.Width;
                                     int h = pb.Image.Height;
                                     // Width is capped at 460 but height is kept, so StretchImage
