@@ -1162,7 +1162,7 @@ namespace SeldeVel
 									// Saved thumbnails are read from
 									// DefaultDirectory\category\nsid\, using the last URL segment
 									// after the final '/' as the file name.
-									tb = new Bitmap(CodeLib.DefaultDirectory + category + "\\" + nsid + "\\" + file);
+									tb = new Bitmap(File.OpenRead(CodeLib.DefaultDirectory + category + "\\" + nsid + "\\" + file));
 									
 									attr = new System.Drawing.Imaging.ImageAttributes();
 									attr.SetColorKey(tb.GetPixel(0, 0), tb.GetPixel(0, 0));
@@ -1486,7 +1486,7 @@ namespace SeldeVel
 								//Category 폴더 > NSID 폴더 생성
 								//NSID 폴더에 thumbnail 저장
 								string file = imgURL.Substring(imgURL.LastIndexOf('/') + 1);
-								tb = new Bitmap(CodeLib.DefaultDirectory + category + "\\" + nsid + "\\" + file);
+								tb = new Bitmap(File.OpenRead(CodeLib.DefaultDirectory + category + "\\" + nsid + "\\" + file));
 
 								// An image that is missing or unreadable drops to the catch below,
 								// which draws the noimage tile in the same place.

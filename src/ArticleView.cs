@@ -477,9 +477,9 @@ namespace SeldeVel
                         try
                         {
                             // Saved photos are looked up under DefaultDirectory\category\NSID\.
-                            pb.Image = new Bitmap(CodeLib.DefaultDirectory + 
+                            pb.Image = new Bitmap(new Bitmap(System.IO.File.OpenRead(CodeLib.DefaultDirectory + 
                                 CodeLib.CURRENT_CATEGORY + @"\" + 
-                                CodeLib.CURRENT_NSID + @"\" + imageFile);
+                                CodeLib.CURRENT_NSID + @"\" + imageFile)));
                             int w = pb.Image.Width;
                             int h = pb.Image.Height;
                             if (w > 460)

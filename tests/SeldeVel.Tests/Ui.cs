@@ -88,21 +88,21 @@ namespace SeldeVel.Tests
         }
 
         /// <summary>Taps the control's picture (the image buttons) or the control itself.</summary>
-        public void Tap(string name)
+        public void Tap(string name, int pump = 50)
         {
             Control c = Control(name);
-            Tap(c.Controls.Find("pictureBox1", false).FirstOrDefault() ?? c);
+            Tap(c.Controls.Find("pictureBox1", false).FirstOrDefault() ?? c, pump);
         }
 
-        public void Tap(Control c)
+        public void Tap(Control c, int pump = 50)
         {
-            Raise(c, "OnClick", EventArgs.Empty);
+            Raise(c, "OnClick", EventArgs.Empty, pump);
         }
 
-        public void Raise(Control c, string method, EventArgs e)
+        public void Raise(Control c, string method, EventArgs e, int pump = 50)
         {
             c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
-            Pump(50);
+            Pump(pump);
         }
 
         /// <summary>Taps the list's picture at (x, y) as a finger does: down, then up in place.</summary>
@@ -131,7 +131,7 @@ namespace SeldeVel.Tests
         {
             watcher.Stop();
             CodeLib.IsClosed = true;
-            Form.Close();
+            if (!Form.IsDisposed) Form.Close();
             Form.Dispose();
             CodeLib.IsClosed = false;
             Pump(100);
