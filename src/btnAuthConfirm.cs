@@ -5,12 +5,9 @@ namespace SeldeVel
     /// </summary>
     public class btnAuthConfirm : btnAuthCancel
     {
-        public const string strConfirm_off = "SeldeVel.Images.btn_AuthConfirm_off.jpg";
-        public const string strConfirm_on = "SeldeVel.Images.btn_AuthConfirm_on.jpg";
-
         public btnAuthConfirm()
         {
-            btnName = strConfirm_off;
+            btnName = "SeldeVel.Images.btn_AuthConfirm_off.jpg";
         }
     }
 }

@@ -5,11 +5,9 @@ namespace SeldeVel
     /// </summary>
     public class btnDecrease : btnDownload
     {
-        public const string strPrev_off = "SeldeVel.Images.setting02_btn02_prev_off.jpg";
-
         public btnDecrease()
         {
-            btnName = strPrev_off;
+            btnName = "SeldeVel.Images.setting02_btn02_prev_off.jpg";
         }
     }
 }

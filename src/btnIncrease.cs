@@ -5,11 +5,9 @@ namespace SeldeVel
     /// </summary>
     public class btnIncrease : btnDownload
     {
-        public const string strNext_off = "SeldeVel.Images.setting02_btn02_next_off.jpg";
-
         public btnIncrease()
         {
-            btnName = strNext_off;
+            btnName = "SeldeVel.Images.setting02_btn02_next_off.jpg";
         }
     }
 }

@@ -5,12 +5,9 @@ namespace SeldeVel
     /// </summary>
     public class btnMainIssues : btnMainEnt
     {
-        public const string strIssues_off = "SeldeVel.Images.btn_Main_Issues_off.jpg";
-        public const string strIssues_on = "SeldeVel.Images.btn_Main_Issues_on.jpg";
-
         public btnMainIssues()
         {
-            btnName = strIssues_off;
+            btnName = "SeldeVel.Images.btn_Main_Issues_off.jpg";
         }
     }
 }

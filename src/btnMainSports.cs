@@ -5,12 +5,9 @@ namespace SeldeVel
     /// </summary>
     public class btnMainSports : btnMainEnt
     {
-        public const string strSports_off = "SeldeVel.Images.btn_Main_Sports_off.jpg";
-        public const string strSports_on = "SeldeVel.Images.btn_Main_Sports_on.jpg";
-
         public btnMainSports()
         {
-            btnName = strSports_off;
+            btnName = "SeldeVel.Images.btn_Main_Sports_off.jpg";
         }
     }
 }

@@ -5,12 +5,9 @@ namespace SeldeVel
     /// </summary>
     public class btnMainToday : btnMainEnt
     {
-        public const string strToday_off = "SeldeVel.Images.btn_Main_Today_off.jpg";
-        public const string strToday_on = "SeldeVel.Images.btn_Main_Today_on.jpg";
-
         public btnMainToday()
         {
-            btnName = strToday_off;
+            btnName = "SeldeVel.Images.btn_Main_Today_off.jpg";
         }
     }
 }

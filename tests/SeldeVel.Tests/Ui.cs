@@ -117,7 +117,16 @@ namespace SeldeVel.Tests
 
         void AnswerMessageBoxes()
         {
-            foreach (Form box in Application.OpenForms.Cast<Form>().ToList())
+            List<Form> forms;
+            try
+            {
+                forms = Application.OpenForms.Cast<Form>().ToList();
+            }
+            catch (InvalidOperationException)
+            {
+                return; // a loading screen opened meanwhile; the next tick looks again
+            }
+            foreach (Form box in forms)
             {
                 if (box.GetType().Name != "MessageBoxForm" || !box.Visible) continue;
                 Type t = box.GetType();
