@@ -115,18 +115,21 @@ namespace SeldeVel.Tests
 
         public string LastMessage { get { return Messages.LastOrDefault(); } }
 
-        void AnswerMessageBoxes()
+        static List<Form> OpenForms()
         {
-            List<Form> forms;
             try
             {
-                forms = Application.OpenForms.Cast<Form>().ToList();
+                return Application.OpenForms.Cast<Form>().ToList();
             }
             catch (InvalidOperationException)
             {
-                return; // a loading screen opened meanwhile; the next tick looks again
+                return new List<Form>(); // a loading screen opened meanwhile; look again later
             }
-            foreach (Form box in forms)
+        }
+
+        void AnswerMessageBoxes()
+        {
+            foreach (Form box in OpenForms())
             {
                 if (box.GetType().Name != "MessageBoxForm" || !box.Visible) continue;
                 Type t = box.GetType();
@@ -138,6 +141,13 @@ namespace SeldeVel.Tests
 
         public void Dispose()
         {
+            // Loading screens left running (each on its own thread, up to 30 s) are stopped first.
+            Until(() =>
+            {
+                Form[] loading = OpenForms().OfType<Loading>().ToArray();
+                foreach (Loading l in loading) l.Stop();
+                return loading.Length == 0;
+            }, 5000);
             watcher.Stop();
             CodeLib.IsClosed = true;
             if (!Form.IsDisposed) Form.Close();
