@@ -37,6 +37,8 @@ namespace SeldeVel.Tests
             CodeLib.IsOfflineMode = CodeLib.isCurrentPageImageView = false;
             foreach (FieldInfo f in typeof(CodeLib).GetFields().Where(f => f.FieldType == typeof(DataSet)))
                 f.SetValue(null, null);
+            // The screen's pointer rests on the clock, where no move of it reaches the list or view.
+            Cursor.Position = new System.Drawing.Point(300, 20);
             watcher.Tick += delegate { AnswerMessageBoxes(); };
             watcher.Start();
             Form = new SeldeVel();
