@@ -44,6 +44,21 @@ namespace SeldeVel.Tests
             Form = new SeldeVel();
             Form.Show();
             Pump(300);
+            StopLoadingScreens();
+        }
+
+        /// <summary>
+        /// Stops the loading screens left running (each draws on a thread of its own for up to
+        /// 30 s when its Stop() came before it), so that none draws beside the test's steps.
+        /// </summary>
+        public void StopLoadingScreens()
+        {
+            Until(() =>
+            {
+                Form[] loading = OpenForms().OfType<Loading>().ToArray();
+                foreach (Loading l in loading) l.Stop();
+                return loading.Length == 0;
+            }, 5000);
         }
 
         public static string Root
@@ -143,13 +158,7 @@ namespace SeldeVel.Tests
 
         public void Dispose()
         {
-            // Loading screens left running (each on its own thread, up to 30 s) are stopped first.
-            Until(() =>
-            {
-                Form[] loading = OpenForms().OfType<Loading>().ToArray();
-                foreach (Loading l in loading) l.Stop();
-                return loading.Length == 0;
-            }, 5000);
+            StopLoadingScreens();
             watcher.Stop();
             CodeLib.IsClosed = true;
             if (!Form.IsDisposed) Form.Close();
