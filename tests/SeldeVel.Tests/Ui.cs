@@ -148,6 +148,9 @@ namespace SeldeVel.Tests
         {
             foreach (Form box in OpenForms())
             {
+                // Loading screens draw on threads of their own, which Mono's drawing does not always
+                // survive beside the test's drawing: each is stopped as soon as it shows.
+                if (box is Loading) ((Loading)box).Stop();
                 if (box.GetType().Name != "MessageBoxForm" || !box.Visible) continue;
                 Type t = box.GetType();
                 Messages.Add((string)t.GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
