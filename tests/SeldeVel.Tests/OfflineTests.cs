@@ -98,13 +98,6 @@ namespace SeldeVel.Tests
             return ui;
         }
 
-        static ArticleList Open(Ui ui, string button)
-        {
-            ui.Tap(button);
-            ui.Until(() => ui.Find<ArticleList>("articleList") != null && ui.Find<ArticleList>("articleList").Visible);
-            return ui.Find<ArticleList>("articleList");
-        }
-
         [Fact]
         public void SavedCategoryListsTenAPageInNsidOrderWithSavedThumbnails()
         {
@@ -112,7 +105,7 @@ namespace SeldeVel.Tests
                 Save("연예", nsid, "기사 " + nsid, nsid == 1006 ? "photo1.jpg" : null);
             using (Ui ui = OfflineUi())
             {
-                ArticleList list = Open(ui, "btnMainEnt");
+                ArticleList list = ui.OpenList("btnMainEnt");
                 Assert.Equal(Enumerable.Range(997, 10).Reverse().Select(n => n.ToString()), CodeLib.NSID_LIST);
                 Assert.Equal(2, ui.Find<ComboBox>("btnNumber").Items.Count);
                 Bitmap drawn = (Bitmap)((PictureBox)list.Controls[0]).Image;
@@ -137,7 +130,7 @@ namespace SeldeVel.Tests
             Save("라이프", 30, "서른", null);
             using (Ui ui = OfflineUi())
             {
-                Open(ui, "btnMainLife");
+                ui.OpenList("btnMainLife");
                 ui.TapList(240, 105 + 50);
                 ui.Until(() => ui.Find<ArticleView>("articleView") != null);
                 Assert.Equal("12", CodeLib.CURRENT_NSID);
@@ -164,17 +157,17 @@ namespace SeldeVel.Tests
             Save("포토", 41, "오늘", "photo3.jpg");
             using (Ui ui = OfflineUi())
             {
-                Open(ui, "btnMainToday");
+                ui.OpenList("btnMainToday");
                 Assert.Equal(new[] { "41", "40" }, CodeLib.NSID_LIST);
                 Assert.False(ui.Find<ComboBox>("btnNumber").Visible);
                 ui.Tap("btnArticleListNext");
                 Assert.Equal("마지막 페이지입니다", ui.LastMessage);
 
-                Open(ui, "btn2");
+                ui.OpenList("btn2");
                 Assert.Equal(new string[] { null }, CodeLib.NSID_LIST);
 
                 ui.Tap("btnMore");
-                Open(ui, "btn3");
+                ui.OpenList("btn3");
                 Assert.Empty(ui.Messages.Where(m => m.StartsWith("이미지")));
                 Assert.Equal(new[] { "41" }, CodeLib.NSID_LIST);
                 ui.TapList(50, 50);

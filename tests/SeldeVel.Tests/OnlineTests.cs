@@ -17,13 +17,6 @@ namespace SeldeVel.Tests
             this.service = service;
         }
 
-        static ArticleList Open(Ui ui, string button)
-        {
-            ui.Tap(button);
-            ui.Until(() => ui.Find<ArticleList>("articleList") != null && ui.Find<ArticleList>("articleList").Visible);
-            return ui.Find<ArticleList>("articleList");
-        }
-
         static void OpenArticle(Ui ui, int row)
         {
             ui.TapList(240, row * 105 + 50);
@@ -35,7 +28,7 @@ namespace SeldeVel.Tests
         {
             using (Ui ui = new Ui(registered: true))
             {
-                Open(ui, "btnMainEnt");
+                ui.OpenList("btnMainEnt");
                 Assert.Equal("1084", CodeLib.NSID_LIST[0]);
                 Assert.Equal(10, CodeLib.NSID_LIST.Length);
                 ComboBox picker = ui.Find<ComboBox>("btnNumber");
@@ -63,15 +56,15 @@ namespace SeldeVel.Tests
         {
             using (Ui ui = new Ui(registered: true))
             {
-                Open(ui, "btnMainSports");
+                ui.OpenList("btnMainSports");
                 var first = CodeLib.dsSports;
-                Open(ui, "btn1");
-                Open(ui, "btn3");
+                ui.OpenList("btn1");
+                ui.OpenList("btn3");
                 Assert.Same(first, CodeLib.dsSports);
 
                 CodeLib.dateSportsCaching = DateTime.Now.AddMinutes(-11);
-                Open(ui, "btn1");
-                Open(ui, "btn3");
+                ui.OpenList("btn1");
+                ui.OpenList("btn3");
                 Assert.NotSame(first, CodeLib.dsSports);
             }
         }
@@ -81,7 +74,7 @@ namespace SeldeVel.Tests
         {
             using (Ui ui = new Ui(registered: true))
             {
-                Open(ui, "btnMainToday");
+                ui.OpenList("btnMainToday");
                 Assert.Equal(new[] { "1084", "1077", "1070", "1112", "1105", "1098", "1140", "1133", "1126", "1168", "1161", "1154" }, CodeLib.NSID_LIST);
                 Assert.False(ui.Find<ComboBox>("btnNumber").Visible);
                 Assert.Null(ui.Find<Control>("btnArticleListNext"));
@@ -110,7 +103,7 @@ namespace SeldeVel.Tests
                 Assert.Equal(new[] { "이미지 보기 모드에서만 보실 수 있습니다.\n이미지 보기 모드로 변경하시겠습니까?" }, ui.Messages);
                 Assert.Null(ui.Find<ArticleList>("articleList"));
 
-                Open(ui, "btnMainPhoto");
+                ui.OpenList("btnMainPhoto");
                 Assert.Equal("변경되었습니다.", ui.LastMessage);
                 Assert.True(CodeLib.IsImageView);
                 Assert.Equal(new[] { "1154", "1140", "1119", "1112", "1091", "1070", "1042", "1021", "1007" }, CodeLib.NSID_LIST);
@@ -127,7 +120,7 @@ namespace SeldeVel.Tests
             using (Ui ui = new Ui(registered: true))
             {
                 CodeLib.IsImageView = false;
-                Open(ui, "btnMainEnt");
+                ui.OpenList("btnMainEnt");
                 Assert.Null(CodeLib.bmEnt.FirstOrDefault(b => b != null));
                 OpenArticle(ui, 2);
                 PictureBox[] blocks = ui.Find<ArticleView>("articleView").Controls.OfType<PictureBox>().ToArray();
@@ -151,7 +144,7 @@ namespace SeldeVel.Tests
         {
             using (Ui ui = new Ui(registered: true))
             {
-                Open(ui, "btnMainIssues");
+                ui.OpenList("btnMainIssues");
                 OpenArticle(ui, 3);
                 Assert.Equal("1147", CodeLib.CURRENT_NSID);
                 ui.Tap("btnNext");
@@ -166,7 +159,7 @@ namespace SeldeVel.Tests
         {
             using (Ui ui = new Ui(registered: true))
             {
-                PictureBox list = (PictureBox)Open(ui, "btnMainEnt").Controls[0];
+                PictureBox list = (PictureBox)ui.OpenList("btnMainEnt").Controls[0];
                 Label mark = (Label)ui.Control("lblScroll");
                 Assert.True(mark.Visible);
                 int top = mark.Top;
@@ -184,14 +177,14 @@ namespace SeldeVel.Tests
         {
             using (Ui ui = new Ui(registered: true))
             {
-                Open(ui, "btnMainToday");
+                ui.OpenList("btnMainToday");
                 ui.Tap("btnMore");
                 Assert.Equal(new[] { "라이프", "시사정치", "포토" }, new[] { "btn1", "btn2", "btn3" }.Select(b => ui.Find<btnBottom>(b).CategoryName));
-                Open(ui, "btn2");
+                ui.OpenList("btn2");
                 Assert.Equal("시사정치", CodeLib.CURRENT_CATEGORY);
                 Assert.Equal("1168", CodeLib.NSID_LIST[0]);
                 ui.Tap("btnMore");
-                Open(ui, "btn2");
+                ui.OpenList("btn2");
                 Assert.Equal("연예", CodeLib.CURRENT_CATEGORY);
             }
         }
@@ -201,7 +194,7 @@ namespace SeldeVel.Tests
         {
             using (Ui ui = new Ui(registered: true))
             {
-                Open(ui, "btnMainLife");
+                ui.OpenList("btnMainLife");
                 ui.Tap("btnSetting");
                 Assert.True(ui.Control("pnlArticleSetting").Visible);
                 Assert.True(ui.Find<RadioButton>("rdoTextImage").Checked);

@@ -122,6 +122,14 @@ namespace SeldeVel.Tests
             Pump(pump);
         }
 
+        /// <summary>Taps a category button and waits for its list.</summary>
+        public ArticleList OpenList(string button)
+        {
+            Tap(button);
+            Until(() => Find<ArticleList>("articleList") != null && Find<ArticleList>("articleList").Visible);
+            return Find<ArticleList>("articleList");
+        }
+
         /// <summary>Taps the list's picture at (x, y) as a finger does: down, then up in place.</summary>
         public void TapList(int x, int y)
         {
