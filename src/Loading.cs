@@ -134,7 +134,8 @@ namespace SeldeVel
             panel2.Visible = false;
 
             timer = new Timer();
-            // 30000 ms is 30 s. If Stop never comes, the tick disposes the form.
+            // 30000 ms is 30 s. If Stop never comes, the tick ends DoJob as Stop does and disposes
+            // the form.
             timer.Interval = 30000;
             timer.Tick += new EventHandler(timer_Tick);
         }
@@ -142,6 +143,7 @@ namespace SeldeVel
         void timer_Tick(object sender, EventArgs e)
         {
             timer.Enabled = false;
+            isStop = true;
             base.Dispose();
         }
 
