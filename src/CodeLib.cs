@@ -149,6 +149,7 @@ namespace SeldeVel
         // 460 px 폭에서 줄바꿈한 글의 높이
         private static int MeasureHeight(string text, Font font)
         {
+            using (font)
             using (Bitmap bm = new Bitmap(1, 1))
             using (Graphics g = Graphics.FromImage(bm))
             {
