@@ -21,6 +21,7 @@ namespace SeldeVel
 
         private System.ComponentModel.IContainer components;
 
+        [StructLayout(LayoutKind.Sequential)]
         public class MemoryStatus
         {
             public MemoryStatus()
@@ -33,6 +34,8 @@ namespace SeldeVel
             public int MemoryLoad;
             public int TotalPhysical;
             public int AvailPhysical;
+            public int TotalPageFile;
+            public int AvailPageFile;
             public int TotalVirtual;
             public int AvailVirtual;
         }
@@ -123,6 +126,7 @@ namespace SeldeVel
             this.Enabled = false; // 입력을 받지 않는 대기 화면
 
             panel1.ResumeLayout(false);
+            panel2.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 
@@ -169,7 +173,10 @@ namespace SeldeVel
                 {
                     // Loads frames loading_0001.png to loading_0008.png. "0000" pads the number to
                     // four digits.
+                    Image previous = this.pictureBox1.Image;
                     this.pictureBox1.Image = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("SeldeVel.Images.loading_" + i.ToString("0000") + ".png"));
+                    if (previous != null)
+                        previous.Dispose();
                     this.pictureBox1.ClientSize = new Size(70, 70);
                     i++;
                     if (i > 8)
@@ -221,12 +228,13 @@ namespace SeldeVel
 
         ~Loading()
         {
-            this.Dispose(true);
+            this.Dispose(false);
         }
 
         void IDisposable.Dispose()
         {
             this.Dispose(true);
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>

@@ -128,12 +128,13 @@ namespace SeldeVel
 
         ~MenuBottom()
         {
-            this.Dispose(true);
+            this.Dispose(false);
         }
 
         void IDisposable.Dispose()
         {
             this.Dispose(true);
+            GC.SuppressFinalize(this);
         }
 
         protected override void Dispose(bool disposing)

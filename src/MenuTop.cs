@@ -74,9 +74,11 @@ namespace SeldeVel
             e.Graphics.Clear(Color.DimGray);
 
             // Unknown categories map to an empty name, so only the gray fill is drawn. The bitmap
-            // is reloaded from the resource on every paint.
+            // is reloaded from the resource on every paint, and the previous one disposed.
             if (streamName != string.Empty)
             {
+                if (backgroundImage != null)
+                    backgroundImage.Dispose();
                 backgroundImage = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(streamName));
                 e.Graphics.DrawImage(backgroundImage, 0, 0);
             }

@@ -20,6 +20,7 @@ namespace SeldeVel
         PictureBox pbSignal;
         SystemState batteryState;
         SystemState timeState;
+        SystemState phoneState;
         PictureBox pbClose;
         SeldeVel mainForm;
 
@@ -28,6 +29,12 @@ namespace SeldeVel
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                timeState.Dispose();
+                batteryState.Dispose();
+                phoneState.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -116,7 +123,7 @@ namespace SeldeVel
             pbBattery.SizeMode = PictureBoxSizeMode.StretchImage;
             this.Controls.Add(pbBattery);
 
-            batteryState = new SystemState(SystemProperty.PowerBatteryState);
+            batteryState = new SystemState(SystemProperty.PowerBatteryStrength);
             // The handler casts NewValue to BatteryLevel and passes it to UpdateBatteryStrength.
             batteryState.Changed += new ChangeEventHandler(batteryState_Changed);
 
@@ -132,7 +139,7 @@ namespace SeldeVel
             pbSignal.SizeMode = PictureBoxSizeMode.StretchImage;
             this.Controls.Add(pbSignal);
 
-            SystemState phoneState = new SystemState(SystemProperty.PhoneSignalStrength);
+            phoneState = new SystemState(SystemProperty.PhoneSignalStrength);
             phoneState.Changed += new ChangeEventHandler(phoneSignalStrength_Changed);
             // Initial draw from the current signal strength.
             UpdatePowerSignalStrength(SystemState.PhoneSignalStrength);
@@ -150,6 +157,7 @@ namespace SeldeVel
         /// </summary>
         private void UpdatePowerSignalStrength(int signal)
         {
+            Image previous = pbSignal.Image;
             if (signal < 5)
                 pbSignal.Image = new Bitmap(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("SeldeVel.Images.a_off.jpg"));
             else if (signal >= 5 && signal < 30)
@@ -160,11 +168,13 @@ namespace SeldeVel
                 pbSignal.Image = new Bitmap(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("SeldeVel.Images.a_75.jpg"));
             else if (signal >= 80)
                 pbSignal.Image = new Bitmap(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("SeldeVel.Images.a_100.jpg"));
+            previous.Dispose();
         }
 
         private void UpdateBatteryStrength(BatteryLevel newLevel)
         {
             // Any level not listed below leaves the current image unchanged.
+            Image previous = pbBattery.Image;
             switch (newLevel)
             {
                 case BatteryLevel.VeryHigh:
@@ -183,7 +193,8 @@ namespace SeldeVel
                     pbBattery.Image = new Bitmap(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("SeldeVel.Images.b_0.jpg"));
                     break;
             }
-
+            if (pbBattery.Image != previous)
+                previous.Dispose();
         }
 
         void batteryState_Changed(object sender, ChangeEventArgs args)
@@ -240,23 +251,24 @@ namespace SeldeVel
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             e.Graphics.Clear(System.Drawing.Color.White);
-            Bitmap bm_background = new Bitmap(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("SeldeVel.Images.bg.jpg"));
-            e.Graphics.DrawImage(bm_background, 0, 0);
+            using (Bitmap bm_background = new Bitmap(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("SeldeVel.Images.bg.jpg")))
+                e.Graphics.DrawImage(bm_background, 0, 0);
         }
       
         #endregion
 
         ~TopNavi()
         {
-            this.Dispose(true);
+            this.Dispose(false);
         }
 
         /// <summary>
-        /// The explicit interface call goes to Dispose(true), the same as the finalizer.
+        /// The explicit interface call disposes as Dispose() does; the finalizer passes false.
         /// </summary>
         void IDisposable.Dispose()
         {
             this.Dispose(true);
+            GC.SuppressFinalize(this);
         }
 
     }

@@ -7,7 +7,7 @@ using System.Net.NetworkInformation;
 
 namespace Microsoft.WindowsMobile.Status
 {
-    public enum SystemProperty { Time, PowerBatteryState, PhoneSignalStrength }
+    public enum SystemProperty { Time, PowerBatteryStrength, PhoneSignalStrength }
 
     public enum BatteryLevel { VeryLow, Low, Medium, High, VeryHigh }
 
@@ -19,7 +19,7 @@ namespace Microsoft.WindowsMobile.Status
 
     public delegate void ChangeEventHandler(object sender, ChangeEventArgs args);
 
-    public class SystemState
+    public class SystemState : IDisposable
     {
         readonly System.Windows.Forms.Timer minuteTimer;
         int lastMinute = DateTime.Now.Minute;
@@ -39,6 +39,12 @@ namespace Microsoft.WindowsMobile.Status
                 Changed(this, new ChangeEventArgs(now));
             };
             minuteTimer.Start();
+        }
+
+        // Stops the change notifications.
+        public void Dispose()
+        {
+            if (minuteTimer != null) minuteTimer.Dispose();
         }
 
         public static DateTime Time { get { return DateTime.Now; } }
