@@ -128,12 +128,17 @@ namespace SeldeVel
             {
                 this.components.Dispose();
             }
+            if (disposing)
+            {
+                this.pbAuth.Image.Dispose();
+                this.pbAuthText.Image.Dispose();
+            }
             base.Dispose(disposing);
         }
 
         ~AuthForm()
         {
-            this.Dispose(true);
+            this.Dispose(false);
         }
 
         private void InitializeComponent()
@@ -367,6 +372,7 @@ namespace SeldeVel
         void IDisposable.Dispose()
         {
             this.Dispose(true);
+            GC.SuppressFinalize(this);
         }
     }
 }

@@ -80,7 +80,10 @@ namespace SeldeVel
                 // streamName changes before the load. If the name is not an embedded resource, the
                 // Bitmap constructor throws and Tag keeps the old name.
                 streamName = value;
+                Image previous = pictureBox1.Image;
                 pictureBox1.Image = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(streamName));
+                if (previous != null)
+                    previous.Dispose();
                 pictureBox1.Tag = streamName;
 
                 this.Refresh();
@@ -89,12 +92,13 @@ namespace SeldeVel
 
 	    ~btnAuthCancel() 
 	    {
-			Dispose(true);
+			Dispose(false);
 	    }
 
         void IDisposable.Dispose()
         {
             Dispose(true);
+            GC.SuppressFinalize(this);
         }
     }
 }

@@ -68,7 +68,10 @@ namespace SeldeVel
                 streamName = value;
                 // A name with no matching embedded resource gives a null stream and the Bitmap
                 // constructor throws, after streamName has already changed.
+                Image previous = pictureBox1.Image;
                 pictureBox1.Image = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(streamName));                
+                if (previous != null)
+                    previous.Dispose();
                 this.Refresh();
             }
         }

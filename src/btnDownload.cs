@@ -85,7 +85,10 @@ namespace SeldeVel
             set
             {
                 streamName = value;
+                Image previous = pictureBox1.Image;
                 pictureBox1.Image = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(streamName));
+                if (previous != null)
+                    previous.Dispose();
                 pictureBox1.Tag = streamName;
                 this.Refresh();
             }
@@ -103,6 +106,7 @@ namespace SeldeVel
         void System.IDisposable.Dispose()
         {
             Dispose(true);
+            GC.SuppressFinalize(this);
         }
     }
 }

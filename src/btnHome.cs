@@ -32,12 +32,13 @@ namespace SeldeVel
 
         ~btnHome()
         {
-            this.Dispose(true);
+            this.Dispose(false);
         }
 
         void IDisposable.Dispose()
         {
             this.Dispose(true);
+            GC.SuppressFinalize(this);
         }
 
         protected override void Dispose(bool disposing)

@@ -32,7 +32,10 @@ namespace SeldeVel
             set
             {
                 streamName = value;
+                Image previous = this.pictureBox1.Image;
                 this.pictureBox1.Image = new Bitmap(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(streamName));
+                if (previous != null)
+                    previous.Dispose();
                 this.pictureBox1.Tag = streamName;
                 // Refresh repaints at once, so the swap shows immediately.
                 this.Refresh();
@@ -62,12 +65,13 @@ namespace SeldeVel
 
         ~btnMainEnt()
         {
-            this.Dispose(true);
+            this.Dispose(false);
         }
 
         void IDisposable.Dispose()
         {
             this.Dispose(true);
+            GC.SuppressFinalize(this);
         }
 
         protected override void Dispose(bool disposing)

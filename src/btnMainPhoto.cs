@@ -28,7 +28,10 @@ namespace SeldeVel
                 // Set first, so a name with no embedded resource throws at the Bitmap load and
                 // leaves Tag and the image on the previous one.
                 streamName = value;
+                Image previous = pictureBox1.Image;
                 pictureBox1.Image = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(streamName));
+                if (previous != null)
+                    previous.Dispose();
                 pictureBox1.Tag = streamName;
                 this.Refresh();
             }

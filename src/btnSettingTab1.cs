@@ -86,7 +86,10 @@ namespace SeldeVel
             set
             {
                 streamName = value;
+                Image previous = pictureBox1.Image;
                 pictureBox1.Image = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(streamName));
+                if (previous != null)
+                    previous.Dispose();
                 pictureBox1.Tag = streamName;
 
                 // Exact string match. Any loaded name other than strSettingTab1_on gets the
@@ -109,6 +112,7 @@ namespace SeldeVel
         void IDisposable.Dispose()
         {
             Dispose(true);
+            GC.SuppressFinalize(this);
         }
     }
 }

@@ -48,6 +48,7 @@ namespace SeldeVel
         void IDisposable.Dispose()
         {
             this.Dispose(true);
+            GC.SuppressFinalize(this);
         }
 
         protected override void Dispose(bool disposing)
@@ -85,7 +86,10 @@ namespace SeldeVel
             set
             {
                 this.streamName = value;
+                Image previous = this.pictureBox1.Image;
                 this.pictureBox1.Image = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(this.streamName));
+                if (previous != null)
+                    previous.Dispose();
                 this.pictureBox1.Tag = this.streamName;
                 // This compares against the literal on name. It must stay equal to
                 // strSettingTab2_on, or the on image will be drawn lowered.

@@ -33,7 +33,10 @@ namespace SeldeVel
             set
             {
                 streamName = value;
+                Image previous = this.pictureBox1.Image;
                 this.pictureBox1.Image = new Bitmap(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(streamName));
+                if (previous != null)
+                    previous.Dispose();
                 this.pictureBox1.Tag = streamName;
                 // Refresh repaints at once, so the new image shows immediately.
                 this.Refresh();
@@ -57,12 +60,13 @@ namespace SeldeVel
 
         ~btnUpdateConfirm()
         {
-            this.Dispose(true);
+            this.Dispose(false);
         }
 
         void IDisposable.Dispose()
         {
             this.Dispose(true);
+            GC.SuppressFinalize(this);
         }
 
         protected override void Dispose(bool disposing)

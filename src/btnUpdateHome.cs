@@ -27,7 +27,10 @@ namespace SeldeVel
             set
             {
                 streamName = value;
+                Image previous = pictureBox1.Image;
                 pictureBox1.Image = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(streamName));
+                if (previous != null)
+                    previous.Dispose();
                 pictureBox1.Tag = streamName;
                 this.Refresh();
             }
