@@ -54,6 +54,10 @@ namespace SeldeVel
 			{
 				if( components != null )
 					components.Dispose();
+				if (g != null)
+					g.Dispose();
+				if (image != null)
+					image.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -288,8 +292,8 @@ namespace SeldeVel
 			// 2007.12.12
 			// ds에서 변경
 			mainForm.menuTop1.nPageState = 3;			
-			// The arrays are sized on the assumption that every table has as many rows as table 0.
-			int nSize = ds.Tables.Count * ds.Tables[0].Rows.Count;
+			// The arrays hold a block of ARTICLE_PAGECOUNT / 4 + 1 slots for each table (see below).
+			int nSize = ds.Tables.Count * (CodeLib.ARTICLE_PAGECOUNT / 4 + 1);
 
 			CodeLib.NSID_LIST = new string[nSize];
 			// Each row is 105 px high, and 50 px are added below. For example, 8 rows give 890 px.
@@ -388,7 +392,9 @@ namespace SeldeVel
                         r = new RectangleF(120, i * 105 + 26, 350, 62);
                         // The title is cut by GetShortText to 68 and wrapped inside a 350 x 62 box
                         // to the right of the thumbnail.
-                        g.DrawString(CodeLib.GetShortText(CodeLib.GetText(title), 68), new Font("Tahoma", 9, FontStyle.Bold), new SolidBrush(Color.Black), r);
+                        using (Font font = new Font("Tahoma", 9, FontStyle.Bold))
+                        using (SolidBrush brush = new SolidBrush(Color.Black))
+                            g.DrawString(CodeLib.GetShortText(CodeLib.GetText(title), 68), font, brush, r);
                     }
                 }
 			}
@@ -615,10 +621,11 @@ namespace SeldeVel
 
 				this.Height = image.Height + 105;
 			}
-			else		// 2007.12.12
+			else if (CodeLib.ARTICLE_PAGENUMBER != 1)		// 2007.12.12
 			{
 				// When the page is out of range, the list restarts from page 1, redraws, and
-				// scrolls the panel back to the top.
+				// scrolls the panel back to the top. Page 1 is out of range only when the service
+				// reports no pages; that empty list stays as drawn.
 				CodeLib.ARTICLE_PAGENUMBER = 1;
 				
 				GetArticleList();
@@ -812,7 +819,7 @@ namespace SeldeVel
 
 				this.Height = image.Height + 105;
 			}
-			else		// 2007.12.12
+			else if (CodeLib.ARTICLE_PAGENUMBER != 1)		// 2007.12.12
 			{
 				CodeLib.ARTICLE_PAGENUMBER = 1;
 				GetPhotoList();
@@ -849,6 +856,8 @@ namespace SeldeVel
 				{
 					for (int i = 0; i < pens.Length; i++)
 					{
+						if (pens[i] != null)
+							pens[i].Dispose();
 						if (temp == i)
 							pens[i] = new Pen(Color.Silver, 6);
 						else
@@ -940,11 +949,12 @@ namespace SeldeVel
 		}
 		~ArticleList()
 		{
-			Dispose(true);
+			Dispose(false);
 		}
 		void IDisposable.Dispose()
 		{
 			Dispose(true);
+			GC.SuppressFinalize(this);
 		}
 
 		#region Offline Properties

@@ -144,8 +144,10 @@ namespace SeldeVel
             g = Graphics.FromImage(image);
             g.Clear(Color.Transparent);
                 r = new Rectangle(0, 0, 460, h);
-                g.DrawString(CodeLib.GetText(text), new Font(
-                    font, fontSize, style), new SolidBrush(Color.Black), r);
+                using (Font f = new Font(font, fontSize, style))
+                using (SolidBrush brush = new SolidBrush(Color.Black))
+                    g.DrawString(CodeLib.GetText(text), f, brush, r);
+            g.Dispose();
             return image;
         }
 
@@ -380,12 +382,13 @@ namespace SeldeVel
         ~ArticleView()
         {
 
-            Dispose(true);
+            Dispose(false);
 
         }
         void System.IDisposable.Dispose()
         {
             Dispose(true);
+            GC.SuppressFinalize(this);
         }
         /// <summary>
         /// Reads the saved article as plain text. The title and content tags are found with a
@@ -424,7 +427,7 @@ namespace SeldeVel
             {
                 title = str.Substring(idxs + tag_start, idxe - idxs - tag_start); 
             }
-            tag_start = 8;
+            tag_start = 9;
             idxs = str.IndexOf("<content>");
             idxe = str.IndexOf("</content>", idxs + tag_start);
             if (idxe - idxs - tag_start < 1){
