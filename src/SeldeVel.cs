@@ -549,6 +549,8 @@ namespace SeldeVel
             CodeLib.IsLoading = true;
 
             // 보관기간 경과된 파일 삭제
+            // 로딩 화면은 스레드를 시작하기 전에 만들어 두어야 아래의 Stop이 닿는다
+            loading = new Loading(this);
             oProgressThread = new Thread(new ThreadStart(FileDeleteThreadFunction));//new
             oProgressThread.Start();//new
             Program.count = 0;
@@ -575,7 +577,6 @@ namespace SeldeVel
         // 파일 삭제 스레드 함수
         public void FileDeleteThreadFunction()
         {
-            loading = new Loading(this); //new
             loading.strText = "보관일수가 경과된 기사 정리중...\r\n잠시만 기다려 주십시오.";//new
             loading.DoJob();//new
         }
@@ -730,7 +731,8 @@ namespace SeldeVel
 
             if (blnCheck)
             {
-                oProgressThread = new Thread(new ThreadStart(WorkerThreadFunction));//new
+                loading = new Loading(this);
+                oProgressThread = new Thread(new ThreadStart(loading.DoJob));//new
                 oProgressThread.Start();
                 authForm.inputPanel1.Enabled = false;
                 this.articleService.SetUserInfo(name, email, phoneNumber1 + "-" + phoneNumber2 + "-" + phoneNumber3, strImei, CodeLib.CURRENT_VERSION);
@@ -755,7 +757,8 @@ namespace SeldeVel
         {
             this.btnUpdateConfirm.btnName = CodeLib.strImagesRoot + ".btn_Update_on.jpg";
 
-            oProgressThread = new Thread(new ThreadStart(WorkerThreadFunction));//new
+            loading = new Loading(this);
+            oProgressThread = new Thread(new ThreadStart(loading.DoJob));//new
             oProgressThread.Start();
 
             DataSet ds = this.articleService.GetCurrentVersionURL();
@@ -779,9 +782,9 @@ namespace SeldeVel
                 {
                     try
                     {
-                        CodeLib.CURRENT_VERSION = latestVersion;
                         string fileName = GetFile(downloadPath);
                         Process.Start(fileName, "");
+                        CodeLib.CURRENT_VERSION = latestVersion;
                         this.articleService.SetApplicationDownloadCount(latestVersion, downloadPath);
                     }
                     catch (Exception ex)
@@ -826,14 +829,14 @@ namespace SeldeVel
             }
             catch (FileNotFoundException fe)
             {
-                stream = null;
-                fs = null;
+                if (stream != null) stream.Close();
+                if (fs != null) fs.Close();
                 throw fe;
             }
             catch (Exception e)
             {
-                stream = null;
-                fs = null;
+                if (stream != null) stream.Close();
+                if (fs != null) fs.Close();
                 throw e;
             }
             return fileName;
@@ -2458,12 +2461,13 @@ namespace SeldeVel
         #region 닷넷 IDispose 관련
         ~SeldeVel() 
         {
-            Dispose(true);
+            Dispose(false);
         }
         void IDisposable.Dispose() 
         { 
             DeleteFile(); 
             Dispose(true);
+            GC.SuppressFinalize(this);
         }
         #endregion
 
@@ -2934,6 +2938,7 @@ namespace SeldeVel
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
             else
@@ -2984,13 +2989,13 @@ namespace SeldeVel
                 }
                 catch (FileNotFoundException)    //예외발생(존재하지 않는 이미지) - 에러로그를 쓰지 않아요.
                 {
-                    stream = null;
-                    fs = null;
+                    if (stream != null) stream.Close();
+                    if (fs != null) fs.Close();
                 }
                 catch (Exception e)
                 {
-                    stream = null;
-                    fs = null;
+                    if (stream != null) stream.Close();
+                    if (fs != null) fs.Close();
                     throw e;
                 }
             }
@@ -3057,13 +3062,13 @@ namespace SeldeVel
                     }
                     catch (FileNotFoundException)    //예외발생(존재하지 않는 이미지) - 에러로그를 쓰지 않아요.
                     {
-                        stream = null;
-                        fs = null;
+                        if (stream != null) stream.Close();
+                        if (fs != null) fs.Close();
                     }
                     catch (Exception e)
                     {
-                        stream = null;
-                        fs = null;
+                        if (stream != null) stream.Close();
+                        if (fs != null) fs.Close();
                         throw e;
                     }
                 }

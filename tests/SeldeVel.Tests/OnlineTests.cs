@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -89,6 +90,57 @@ namespace SeldeVel.Tests
                 ui.Until(() => CodeLib.CURRENT_NSID == "1084");
                 ui.Tap("btnPrev");
                 Assert.Equal("글이 없습니다", ui.LastMessage);
+            }
+        }
+
+        // A list page as the service answers it: table 0 the page count, then tables of rows.
+        static DataSet Answer(int pages, params int[] rowsPerTable)
+        {
+            DataSet ds = new DataSet();
+            if (pages >= 0)
+            {
+                DataTable count = ds.Tables.Add();
+                count.Columns.Add("totalCount", typeof(int));
+                count.Columns.Add("pageCount", typeof(int));
+                count.Rows.Add(0, pages);
+            }
+            foreach (int rows in rowsPerTable)
+            {
+                DataTable t = ds.Tables.Add();
+                t.Columns.Add("nsid");
+                t.Columns.Add("title");
+                t.Columns.Add("imageThumbURL");
+                for (int i = 0; i < rows; i++) t.Rows.Add(ds.Tables.Count * 100 + i, "기사", "");
+            }
+            return ds;
+        }
+
+        [Fact]
+        public void ListsShowWhatTheServiceHasWhenItHasNoPagesOrFewTodayRows()
+        {
+            using (Ui ui = new Ui(registered: true))
+            {
+                // The page answered within the last ten minutes is the one shown.
+                CodeLib.dsLife = Answer(0, 0);
+                CodeLib.nLifePage = 1;
+                CodeLib.dateLifeCaching = DateTime.Now;
+                ui.OpenList("btnMainLife");
+                Assert.Empty(CodeLib.NSID_LIST);
+
+                ui.Tap("btnHome");
+                CodeLib.dsPhoto = Answer(0, 0);
+                CodeLib.nPhotoPage = 1;
+                CodeLib.datePhotoCaching = DateTime.Now;
+                ui.OpenList("btnMainPhoto");
+                Assert.Empty(CodeLib.NSID_LIST);
+
+                // Each table of Today has a block of 10 / 4 + 1 = 3 rows; the first has only 2.
+                ui.Tap("btnHome");
+                CodeLib.dsToday = Answer(-1, 2, 3, 3, 3);
+                CodeLib.nTodayPage = 1;
+                CodeLib.dateTodayCaching = DateTime.Now;
+                ui.OpenList("btnMainToday");
+                Assert.Equal(new[] { "100", "101", null, "200", "201", "202", "300", "301", "302", "400", "401", "402" }, CodeLib.NSID_LIST);
             }
         }
 

@@ -48,6 +48,25 @@ namespace SeldeVel.Tests
             Assert.Equal("kept", Registry.GetValue(Ui.Key, "DownloadPath", ""));
         }
 
+        [Fact]
+        public void StartStopsItsLoadingScreenOnceTheCleanupIsDone()
+        {
+            Registry.SetValue(Ui.Key, "AuthCheck", 1);
+            CodeLib.DefaultDirectory = Directory.CreateDirectory(device).FullName;
+            SeldeVel form = new SeldeVel();
+            form.Show();
+            Loading loading = form.loading;
+            Assert.NotNull(loading);
+            for (int i = 0; i < 100 && !loading.IsDisposed; i++)
+                Ui.Pump(50);
+            Assert.True(loading.IsDisposed, "the loading screen still shows 5 s after the start");
+
+            CodeLib.IsClosed = true;
+            form.Close();
+            form.Dispose();
+            CodeLib.IsClosed = false;
+        }
+
         static void Age(string file, int days)
         {
             File.WriteAllText(file, "x");
