@@ -57,12 +57,12 @@ namespace SeldeVel
             this.pictureBox1.Dock = DockStyle.Fill;
             this.pictureBox1.Location = new Point(0, 0);
             this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new Size(0x76, 0x36);
+            this.pictureBox1.Size = new Size(118, 54);
             base.AutoScaleDimensions = new SizeF(96f, 96f);
             base.AutoScaleMode = AutoScaleMode.Inherit;
             base.Controls.Add(this.pictureBox1);
             base.Name = "btnHome";
-            base.Size = new Size(0x76, 0x36);
+            base.Size = new Size(118, 54);
             base.Paint += new PaintEventHandler(this.btnHome_Paint);
             base.ResumeLayout(false);
         }

@@ -23,12 +23,12 @@ namespace SeldeVel
             this.InitializeComponent();
             this.pictureBox1.Image = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(this.streamName));
             this.pictureBox1.Tag = this.streamName;
-            // 0x2d is 45. The initial name is the off image, so the else branch always runs here:
+            // The initial name is the off image, so the else branch always runs here:
             // top 5, height 40, ending at 45 like the on state.
             if (this.streamName == "SeldeVel.Images.setting02_tab_on.jpg")
             {
                 this.pictureBox1.Location = new System.Drawing.Point(0, 0);
-                this.pictureBox1.Size = new System.Drawing.Size(210, 0x2d);
+                this.pictureBox1.Size = new System.Drawing.Size(210, 45);
             }
             else
             {
@@ -96,7 +96,7 @@ namespace SeldeVel
                 if (this.streamName == "SeldeVel.Images.setting02_tab_on.jpg")
                 {
                     this.pictureBox1.Location = new Point(0, 0);
-                    this.pictureBox1.Size = new Size(210, 0x2d);
+                    this.pictureBox1.Size = new Size(210, 45);
                 }
                 else
                 {
