@@ -851,14 +851,13 @@ namespace SeldeVel
 		{
 			set
 			{
-				int temp = value;
 				if (g != null)
 				{
 					for (int i = 0; i < pens.Length; i++)
 					{
 						if (pens[i] != null)
 							pens[i].Dispose();
-						if (temp == i)
+						if (value == i)
 							pens[i] = new Pen(Color.Silver, 6);
 						else
 							pens[i] = new Pen(Color.Transparent, 6);
@@ -905,13 +904,12 @@ namespace SeldeVel
 		{
 			set
 			{
-				int temp = value;
 				if (g != null)
 				{
 					for (int i = 0; i < pens.Length; i++)
 					{
 						pPoint = this.GetPhotoLocation(i);
-						if (temp == i)
+						if (value == i)
 							pens[i] = new Pen(Color.Silver, 5);
 						else
 							pens[i] = new Pen(Color.Transparent, 5);
@@ -1452,7 +1450,6 @@ namespace SeldeVel
 
 			pens = new Pen[nSize];
 			Point p = new Point(0, 0);
-			int nTemp = 0;
 			if (xmlItems != null && xmlItems.Length > 0)
 			{				
 				for( j = 0; j < xmlItems.Length; j ++)
@@ -1553,7 +1550,7 @@ namespace SeldeVel
 			}
 			else
 			{
-				r = new RectangleF(120, nTemp * 105 + 26, 350, 62);
+				r = new RectangleF(120, 26, 350, 62);
 				g.DrawString("데이터가 없습니다.", new Font("Tahoma", 9, FontStyle.Bold), new SolidBrush(Color.Black), r);
 			}
 			pictureBox1.Image = image;

@@ -69,7 +69,7 @@ namespace SeldeVel
             // integer division. For a height of 640 the gap is 80, so the name row sits at 380 -
             // 80 = 300. A height of 960 also gives 80, so taller screens shift up by the same
             // amount.
-            this.nGap = Math.Abs((int) ((800 - CodeLib.SCREEN_RESOLUTION_Y) / 2));
+            this.nGap = Math.Abs((800 - CodeLib.SCREEN_RESOLUTION_Y) / 2);
             // Same positions as the keyboard-closed branch of inputPanel1_EnabledChanged; change
             // both together.
             this.pbAuth.Location = new Point(100, 100 - this.nGap);

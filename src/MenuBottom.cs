@@ -37,32 +37,32 @@ namespace SeldeVel
             btn1.Location = new System.Drawing.Point(0, 0);
             btn1.Name = "btn1";
             btn1.Size = new System.Drawing.Size((int)dSIzeX, (int)dSIzeY);
-            btn1.TabIndex = (int)0;
+            btn1.TabIndex = 0;
             // CategoryName values for btn1–btn3 must match the case labels in SetCurrentCategory.
             btn1.CategoryName = "Today";
 
             btn2.Location = new System.Drawing.Point((int)dSIzeX, 0);
             btn2.Name = "btn2";
             btn2.Size = new System.Drawing.Size((int)dSIzeX, (int)dSIzeY);
-            btn2.TabIndex = (int)0;
+            btn2.TabIndex = 0;
             btn2.CategoryName = "연예";
 
             btn3.Location = new System.Drawing.Point((int)dSIzeX * 2, 0);
             btn3.Name = "btn3";
             btn3.Size = new System.Drawing.Size((int)dSIzeX, (int)dSIzeY);
-            btn3.TabIndex = (int)0;
+            btn3.TabIndex = 0;
             btn3.CategoryName = "스포츠";
 
             btnMore.Location = new System.Drawing.Point((int)dSIzeX * 3, 0);
             btnMore.Name = "btnMore";
             btnMore.Size = new System.Drawing.Size((int)dSIzeX, (int)dSIzeY);
-            btnMore.TabIndex = (int)0;
+            btnMore.TabIndex = 0;
             btnMore.CategoryName = "MORE";
 
             btnSetting.Location = new System.Drawing.Point((int)dSIzeX * 4, 0);
             btnSetting.Name = "btnSetting";
             btnSetting.Size = new System.Drawing.Size((int)dSIzeX, (int)dSIzeY);
-            btnSetting.TabIndex = (int)0;
+            btnSetting.TabIndex = 0;
             btnSetting.CategoryName = "Setting";
 
             this.Controls.Add(btn1);

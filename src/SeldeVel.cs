@@ -697,7 +697,6 @@ namespace SeldeVel
                 {
                     if (blnCheck)
                     {
-                        ascii = 0;
                         ascii = Convert.ToInt32(ch);
                         if (blnCheck)
                         {
@@ -714,7 +713,6 @@ namespace SeldeVel
                 {
                     if (blnCheck)
                     {
-                        ascii = 0;
                         ascii = Convert.ToInt32(ch);
                         if (blnCheck)
                         {
@@ -2347,8 +2345,7 @@ namespace SeldeVel
 
         private int GetPhotoPosition(int x, int y)
         {
-            int retVal = 0;
-            retVal = ((y - 10) / 155) * 3;
+            int retVal = ((y - 10) / 155) * 3;
             retVal += (x - 10) / 155;
 
             return retVal;
@@ -2694,7 +2691,7 @@ namespace SeldeVel
                 FileDelete(category);
 
                 SeldeVelArticleService articleService = new SeldeVelArticleService();
-                DataSet ds = articleService.ArticleList(category, System.Convert.ToInt32(TotalArticleCount));
+                DataSet ds = articleService.ArticleList(category, TotalArticleCount);
                 DataTable dt = ds.Tables[0];
 
                 this.CurrentCategoryName = category;
