@@ -225,7 +225,7 @@ namespace SeldeVel
                 mainForm.loading.Stop();
 			}
 			MessageBox.Show("[텍스트 보기] 또는 [이미지+텍스트 보기] 모드에서 선택가능한 카테고리입니다.\r\n보기를 원하시면 설정페이지에서 모드를 변경해 주시기 바랍니다.");
-			mainForm.SetPanelView(1);
+			mainForm.SetPanelView((int)Program.enumPanel.Main);
 		}
 
 		/// <summary>

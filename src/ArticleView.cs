@@ -74,7 +74,7 @@ namespace SeldeVel
                 }
 
                 mainForm.nViewState = 1;
-                mainForm.SetPanelView(3);
+                mainForm.SetPanelView((int)Program.enumPanel.Article);
                 mainForm.pnlArticleList.Visible = true;
                 mainForm.pnlArticleView.Visible = false;
                 mainForm.pnlArticleView.Controls.Clear();

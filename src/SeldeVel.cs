@@ -29,7 +29,7 @@ namespace SeldeVel
 
         internal int nViewState;
 
-        int nPageNumber = 1;
+        int nPageNumber = (int)Program.enumPage.First;
         int nListType = 1;
         int nDay = 7;
         int nArticleCount = 30;
@@ -1931,7 +1931,7 @@ namespace SeldeVel
         // 페이지 변경
         private void btnMore_Click(object sender, EventArgs e)
         {
-            if (nPageNumber == 1)
+            if (nPageNumber == (int)Program.enumPage.First)
             {
                 menuBottom1.btn1.CategoryName = "라이프";
                 menuBottom1.btn2.CategoryName = "시사정치";
@@ -1939,7 +1939,7 @@ namespace SeldeVel
                 menuBottom1.btn1.btnName = CodeLib.GetCurrentButton("라이프");
                 menuBottom1.btn2.btnName = CodeLib.GetCurrentButton("시사정치");
                 menuBottom1.btn3.btnName = CodeLib.GetCurrentButton("포토");
-                nPageNumber = 2;
+                nPageNumber = (int)Program.enumPage.Second;
             }
             else
             {
@@ -1949,7 +1949,7 @@ namespace SeldeVel
                 menuBottom1.btn1.btnName = CodeLib.GetCurrentButton("Today");
                 menuBottom1.btn2.btnName = CodeLib.GetCurrentButton("연예");
                 menuBottom1.btn3.btnName = CodeLib.GetCurrentButton("스포츠");
-                nPageNumber = 1;
+                nPageNumber = (int)Program.enumPage.First;
             }
         }
 
