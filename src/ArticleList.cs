@@ -595,7 +595,7 @@ namespace SeldeVel
                 this.btnPrev.Location = new System.Drawing.Point(160, pictureBox1.Size.Height + 15);
                 this.btnPrev.Name = "btnArticleListPrev";
                 this.btnPrev.Size = new System.Drawing.Size(59, 54);
-                this.btnPrev.pictureBox1.Click += new System.EventHandler(this.btn1_Click);
+                this.btnPrev.pictureBox1.Click += new System.EventHandler(this.btnPrev_Click);
                 this.btnPrev.Visible = true;
                 this.Controls.Add(this.btnPrev);
                 
@@ -603,11 +603,11 @@ namespace SeldeVel
                 this.btnNext.Location = new System.Drawing.Point(260, pictureBox1.Size.Height + 15);
                 this.btnNext.Name = "btnArticleListNext";
                 this.btnNext.Size = new System.Drawing.Size(59, 54);
-                this.btnNext.pictureBox1.Click += new System.EventHandler(this.btn2_Click);
+                this.btnNext.pictureBox1.Click += new System.EventHandler(this.btnNext_Click);
                 this.btnNext.Visible = true;
                 this.Controls.Add(this.btnNext);
 
-				// isFirstPage and isLastPage are read by btn1_Click and btn2_Click to refuse
+				// isFirstPage and isLastPage are read by btnPrev_Click and btnNext_Click to refuse
 				// paging past either end.
 				if (CodeLib.ARTICLE_PAGENUMBER > 1)
 					isFirstPage = false;
@@ -795,7 +795,7 @@ namespace SeldeVel
                 this.btnPrev.Location = new System.Drawing.Point(160, pictureBox1.Size.Height + 15);
                 this.btnPrev.Name = "btnArticleListPrev";
                 this.btnPrev.Size = new System.Drawing.Size(59, 54);
-                this.btnPrev.pictureBox1.Click += new System.EventHandler(this.btn1_Click);
+                this.btnPrev.pictureBox1.Click += new System.EventHandler(this.btnPrev_Click);
                 this.btnPrev.Visible = true;
                 this.Controls.Add(this.btnPrev);
                 
@@ -803,7 +803,7 @@ namespace SeldeVel
                 this.btnNext.Location = new System.Drawing.Point(260, pictureBox1.Size.Height + 15);
                 this.btnNext.Name = "btnArticleListNext";
                 this.btnNext.Size = new System.Drawing.Size(59, 54);
-                this.btnNext.pictureBox1.Click += new System.EventHandler(this.btn2_Click);
+                this.btnNext.pictureBox1.Click += new System.EventHandler(this.btnNext_Click);
                 this.btnNext.Visible = true;
                 this.Controls.Add(this.btnNext);
 
@@ -879,7 +879,7 @@ namespace SeldeVel
 		/// <summary>
 		/// Gives every row a transparent frame. This needs pens and g from an earlier render.
 		/// </summary>
-		public void RemoveResion()
+		public void RemoveRegion()
 		{
 			for (int i = 0; i < pens.Length; i++)
 			{
@@ -928,7 +928,7 @@ namespace SeldeVel
 				}
 			}
 		}
-		public void RemovePhotoResion()
+		public void RemovePhotoRegion()
 		{
 			for (int i = 0; i < pens.Length; i++)
 			{
@@ -1235,7 +1235,7 @@ namespace SeldeVel
 				this.btnPrev.Location = new System.Drawing.Point(160, pictureBox1.Size.Height + 15);
 				this.btnPrev.Name = "btnArticleListPrev";
 				this.btnPrev.Size = new System.Drawing.Size(59, 54);
-				this.btnPrev.pictureBox1.Click += new System.EventHandler(this.btn1_Click);
+				this.btnPrev.pictureBox1.Click += new System.EventHandler(this.btnPrev_Click);
 				this.btnPrev.Visible = true;
 				this.Controls.Add(this.btnPrev);
                 
@@ -1243,7 +1243,7 @@ namespace SeldeVel
 				this.btnNext.Location = new System.Drawing.Point(260, pictureBox1.Size.Height + 15);
 				this.btnNext.Name = "btnArticleListNext";
 				this.btnNext.Size = new System.Drawing.Size(59, 54);
-				this.btnNext.pictureBox1.Click += new System.EventHandler(this.btn2_Click);
+				this.btnNext.pictureBox1.Click += new System.EventHandler(this.btnNext_Click);
 				this.btnNext.Visible = true;
 				this.Controls.Add(this.btnNext);
 
@@ -1269,7 +1269,7 @@ namespace SeldeVel
 		/// Previous page. The button shows its pressed image while loading and gets its normal
 		/// image back on every exit path.
 		/// </summary>
-		private void btn1_Click(object sender, EventArgs e)
+		private void btnPrev_Click(object sender, EventArgs e)
 		{
             this.btnPrev.btnName = "SeldeVel.Images.btn_Prev_on.jpg";
             if (isFirstPage)
@@ -1332,7 +1332,7 @@ namespace SeldeVel
         /// Next page. The page number goes up only below the last page, and the current page is
         /// reloaded either way.
         /// </summary>
-        private void btn2_Click(object sender, EventArgs e)
+        private void btnNext_Click(object sender, EventArgs e)
         {
             this.btnNext.btnName = "SeldeVel.Images.btn_Next_on.jpg";
             if (isLastPage)
@@ -1567,7 +1567,7 @@ namespace SeldeVel
 				this.btnPrev.Location = new System.Drawing.Point(160, pictureBox1.Size.Height + 15);
 				this.btnPrev.Name = "btnArticleListPrev";
 				this.btnPrev.Size = new System.Drawing.Size(59, 54);
-				this.btnPrev.pictureBox1.Click += new System.EventHandler(this.btn1_Click);
+				this.btnPrev.pictureBox1.Click += new System.EventHandler(this.btnPrev_Click);
 				this.btnPrev.Visible = true;
 				this.Controls.Add(this.btnPrev);
                 
@@ -1575,7 +1575,7 @@ namespace SeldeVel
 				this.btnNext.Location = new System.Drawing.Point(260, pictureBox1.Size.Height + 15);
 				this.btnNext.Name = "btnArticleListNext";
 				this.btnNext.Size = new System.Drawing.Size(59, 54);
-				this.btnNext.pictureBox1.Click += new System.EventHandler(this.btn2_Click);
+				this.btnNext.pictureBox1.Click += new System.EventHandler(this.btnNext_Click);
 				this.btnNext.Visible = true;
 				this.Controls.Add(this.btnNext);
 

@@ -18,8 +18,8 @@ namespace SeldeVel
         /// <summary>
         /// Width 96 gives five columns that fill 480 px. Height 99 fits within the control's 100.
         /// </summary>
-        double dSIzeX = 96F;
-        double dSIzeY = 96F+3;
+        double dSizeX = 96F;
+        double dSizeY = 96F+3;
         private System.ComponentModel.IContainer components;
 
         public MenuBottom()
@@ -36,32 +36,32 @@ namespace SeldeVel
 
             btn1.Location = new System.Drawing.Point(0, 0);
             btn1.Name = "btn1";
-            btn1.Size = new System.Drawing.Size((int)dSIzeX, (int)dSIzeY);
+            btn1.Size = new System.Drawing.Size((int)dSizeX, (int)dSizeY);
             btn1.TabIndex = 0;
             // CategoryName values for btn1–btn3 must match the case labels in SetCurrentCategory.
             btn1.CategoryName = "Today";
 
-            btn2.Location = new System.Drawing.Point((int)dSIzeX, 0);
+            btn2.Location = new System.Drawing.Point((int)dSizeX, 0);
             btn2.Name = "btn2";
-            btn2.Size = new System.Drawing.Size((int)dSIzeX, (int)dSIzeY);
+            btn2.Size = new System.Drawing.Size((int)dSizeX, (int)dSizeY);
             btn2.TabIndex = 0;
             btn2.CategoryName = "연예";
 
-            btn3.Location = new System.Drawing.Point((int)dSIzeX * 2, 0);
+            btn3.Location = new System.Drawing.Point((int)dSizeX * 2, 0);
             btn3.Name = "btn3";
-            btn3.Size = new System.Drawing.Size((int)dSIzeX, (int)dSIzeY);
+            btn3.Size = new System.Drawing.Size((int)dSizeX, (int)dSizeY);
             btn3.TabIndex = 0;
             btn3.CategoryName = "스포츠";
 
-            btnMore.Location = new System.Drawing.Point((int)dSIzeX * 3, 0);
+            btnMore.Location = new System.Drawing.Point((int)dSizeX * 3, 0);
             btnMore.Name = "btnMore";
-            btnMore.Size = new System.Drawing.Size((int)dSIzeX, (int)dSIzeY);
+            btnMore.Size = new System.Drawing.Size((int)dSizeX, (int)dSizeY);
             btnMore.TabIndex = 0;
             btnMore.CategoryName = "MORE";
 
-            btnSetting.Location = new System.Drawing.Point((int)dSIzeX * 4, 0);
+            btnSetting.Location = new System.Drawing.Point((int)dSizeX * 4, 0);
             btnSetting.Name = "btnSetting";
-            btnSetting.Size = new System.Drawing.Size((int)dSIzeX, (int)dSIzeY);
+            btnSetting.Size = new System.Drawing.Size((int)dSizeX, (int)dSizeY);
             btnSetting.TabIndex = 0;
             btnSetting.CategoryName = "Setting";
 
